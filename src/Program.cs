@@ -32,7 +32,9 @@ namespace FBXSetting {
             // A second argument that fails to parse falls back to prompting rather than exiting.
             if (!(args.Length >= 2 && int.TryParse(args[1], out endTime))) {
                 Console.WriteLine(messages[1]);
-                while (!int.TryParse(Console.ReadLine(), out endTime)) {
+                string line;
+                while (!int.TryParse(line = Console.ReadLine(), out endTime)) {
+                    if (line == null) return;
                     Console.WriteLine(messages[2]);
                 }
             }
